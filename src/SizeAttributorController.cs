@@ -28,13 +28,15 @@ public class SizeAttributorController : Controller
     private IInputController inputController;
 
     /// <summary>
-    /// The native input controller must exist before the edit boxes are set up, and the dropdown
+    /// The input controller must exist before the edit boxes are set up, and the dropdown
     /// options must exist before InitializeDropDown looks up an index in them.
     /// </summary>
     public void Start()
     {
-        inputController = new AndroidNativeInputFieldController(height, width, depth,
-            SetWidthInMeterToModel, SetHeightInMeterToModel, SetDepthInMeterToModel);
+        inputController = Application.platform == RuntimePlatform.Android
+            ? (IInputController) new AndroidNativeInputFieldController(height, width, depth,
+                SetWidthInMeterToModel, SetHeightInMeterToModel, SetDepthInMeterToModel)
+            : new CommonInputFieldController(height, width, depth);
 
         var simpleBox = GetSimpleBox();
 
@@ -272,7 +274,7 @@ public class SizeAttributorController : Controller
         }
 
         // When every size is 0 or less, max is not positive and the division gives NaN or other
-        // non-finite values, so the raw list is returned unchanged.
+        // non-finite values, so the raw sizes are returned unchanged.
         if (sizes.Any(f => f > 0))
         {
             return new Tuple<float, float, float>(
@@ -283,9 +285,9 @@ public class SizeAttributorController : Controller
         else
         {
             return new Tuple<float, float, float>(
-                listWithMaxEqual71[0],
-                listWithMaxEqual71[1],
-                listWithMaxEqual71[2]);
+                sizes[0],
+                sizes[1],
+                sizes[2]);
         }
     }
 

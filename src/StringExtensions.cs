@@ -1,0 +1,7 @@
+public static class StringExtensions
+{
+    public static bool IsNullOrWhiteSpace(this string value)
+    {
+        return string.IsNullOrWhiteSpace(value);
+    }
+}
