@@ -214,7 +214,6 @@ namespace UnityEngine
 
     public enum TouchPhase
     {
-        Began,
         Moved
     }
 
