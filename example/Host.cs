@@ -111,16 +111,20 @@ public class Host
                 lines.Add($"  cube: scale {Show(g.transform.localScale)}, rotation {Show(g.transform.rotation)}, " +
                           $"texture {Url(g.GetComponent<Renderer>().material.mainTexture)}");
             else if (field != null)
-                lines.Add($"  {g.name}: \"{field.text}\" {g.transform.Find("LengthLabel").GetComponent<Text>().text}, " +
-                          $"native box {(box.hasFocus ? "focused" : "not focused")}, {(box.visible ? "shown" : "hidden")}");
+                lines.Add($"  {g.name}: \"{field.text}\" {g.transform.Find("LengthLabel").GetComponent<Text>().text}" +
+                          $", native box {(box.hasFocus ? "focused" : "not focused")}" +
+                          (box.visible ? ", shown" : ", hidden"));
             else if (dropdown != null)
                 lines.Add($"  unit: {dropdown.options[dropdown.value].text}" +
                           (g.transform.childCount >= 4 ? ", list open" : ""));
             else if (g.GetComponent<Button>() != null)
                 lines.Add($"  image button: {Url(image.texture)}, scale {Show(g.transform.localScale)}");
             else if (g.name == "Spinner")
+            {
+                var turn = image.rectTransform.rotation;
                 lines.Add($"  spinner {(Find("SpinnerCanvas").activeSelf ? "shown" : "hidden")}, " +
-                          $"at {Show(2 * Math.Atan2(image.rectTransform.rotation.z, image.rectTransform.rotation.w) * 180 / Math.PI)} degrees");
+                          $"at {Show(2 * Math.Atan2(turn.z, turn.w) * 180 / Math.PI)} degrees");
+            }
             else if (g.name == "ErrorBox" || g.name == "BusyIndicator")
                 lines.Add($"  {g.name}: {g.transform.Find("Text")?.GetComponent<Text>().text ?? "shown"}");
         }
@@ -153,13 +157,13 @@ public class Host
         switch (scene)
         {
             case "Onboarding1":
-                Serialize(Make<OnboardingController1>("OnboardingController1"), "busyIndicator", Hidden("BusyIndicator"));
+                Serialize(Make<OnboardingController1>(scene), "busyIndicator", Hidden("BusyIndicator"));
                 break;
             case "Onboarding2":
-                Make<OnboardingController2>("OnboardingController2");
+                Make<OnboardingController2>(scene);
                 break;
             case "Onboarding3":
-                Serialize(Make<OnboardingController3>("OnboardingController3"), "busyIndicator", Hidden("BusyIndicator"));
+                Serialize(Make<OnboardingController3>(scene), "busyIndicator", Hidden("BusyIndicator"));
                 break;
             case "SizeAttributor":
                 var size = Make<SizeAttributorController>("SizeAttributorController");
@@ -218,7 +222,8 @@ public class Host
             var offset = new float[3];
             offset[2 - i / 2] = i % 2 == 0 ? -0.5f : 0.5f;
             face.transform.localPosition = new Vector3(offset[0], offset[1], offset[2]);
-            face.transform.localScale = new Vector3(offset[0] == 0 ? 1 : 0, offset[1] == 0 ? 1 : 0, offset[2] == 0 ? 1 : 0);
+            face.transform.localScale =
+                new Vector3(offset[0] == 0 ? 1 : 0, offset[1] == 0 ? 1 : 0, offset[2] == 0 ? 1 : 0);
             face.AddComponent<Collider>();
         }
 
