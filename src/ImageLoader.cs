@@ -40,8 +40,9 @@ public class ImageLoader : MonoBehaviour
 
         var simpleBoxImages = GlobalDataController.OriginAugmentedRealityProductModel.simpleBox.images;
         // Filtering before the loop keeps the Add below from throwing on a URL that is already a
-        // key.
-        var images = simpleBoxImages.Where(i => !modelTexturesByUrl.ContainsKey(i.url)).ToList();
+        // key or that the list holds twice.
+        var images = simpleBoxImages.Where(i => !modelTexturesByUrl.ContainsKey(i.url))
+            .GroupBy(i => i.url).Select(g => g.First()).ToList();
         foreach (var image in images)
         {
             Texture2D texture = null;

@@ -36,6 +36,16 @@ public class ImageScreenTests : AppTest
     }
 
     [Fact]
+    public void AnImageOnTwoFacesGetsOneButton()
+    {
+        var wide = Png("wide.png", 40, 20);
+        UseModel($"{{\"url\": \"{wide}\"}}, {{\"url\": \"{wide}\"}}");
+        var screen = Open("images").Screen();
+        Assert.Contains("spinner hidden", screen);
+        Assert.Single(screen.Split('\n'), line => line.Contains("image button"));
+    }
+
+    [Fact]
     public void TheSpinnerTurns90DegreesASecondUntilStopped()
     {
         var host = Open("images", "press StartSpinner", "wait 0.5");
