@@ -80,8 +80,7 @@ namespace UnityEngine
 
     public enum Space
     {
-        World,
-        Self
+        World
     }
 
     public class Transform : Component
@@ -114,11 +113,11 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => children[index];
 
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
-        {
-            var turn = Quaternion.Euler(xAngle, yAngle, zAngle);
-            rotation = relativeTo == Space.World ? turn * rotation : rotation * turn;
-        }
+        /// <summary>
+        /// Turns about the world's axes, the only space that the scripts ask for.
+        /// </summary>
+        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) =>
+            rotation = Quaternion.Euler(xAngle, yAngle, zAngle) * rotation;
 
         /// <summary>
         /// Turns about an axis of the object's own space.
