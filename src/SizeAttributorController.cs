@@ -74,8 +74,7 @@ public class SizeAttributorController : Controller
         lengthDropdown.value = visibleIndex;
         // This assumes the visible unit is in lengthNameAndUnit. Otherwise FindIndex returns -1
         // and the indexing throws.
-        var text = lengthNameAndUnit[visibleIndex].Item1;
-        SetLengthLabel(text);
+        SetLengthLabel(lengthNameAndUnit[visibleIndex].Item1);
 
         lengthDropdown.onValueChanged.AddListener(OnLengthChanged);
     }
@@ -154,8 +153,7 @@ public class SizeAttributorController : Controller
         var nameAndUnit = lengthNameAndUnit[index];
         var simpleBox = GlobalDataController.AugmentedRealityData.Model.simpleBox;
         simpleBox.visibleUnit = nameAndUnit.Item2.ToString();
-        var text = nameAndUnit.Item1;
-        SetLengthLabel(text);
+        SetLengthLabel(nameAndUnit.Item1);
         UpdateValuesInSimpleBoxModel(simpleBox);
     }
 
@@ -260,16 +258,16 @@ public class SizeAttributorController : Controller
         sizes.Add(z);
         var max = sizes.Max();
         var index = sizes.IndexOf(max);
-        var listWithMaxEqual71 = new List<float>();
+        var scaledSizes = new List<float>();
         for (var i = 0; i < sizes.Count; i++)
         {
             if (i == index)
             {
-                listWithMaxEqual71.Add(MaxScale);
+                scaledSizes.Add(MaxScale);
             }
             else
             {
-                listWithMaxEqual71.Add(sizes[i] / max * MaxScale);
+                scaledSizes.Add(sizes[i] / max * MaxScale);
             }
         }
 
@@ -278,9 +276,9 @@ public class SizeAttributorController : Controller
         if (sizes.Any(f => f > 0))
         {
             return new Tuple<float, float, float>(
-                ConvertValueToVisibleValue(listWithMaxEqual71[0]),
-                ConvertValueToVisibleValue(listWithMaxEqual71[1]),
-                ConvertValueToVisibleValue(listWithMaxEqual71[2]));
+                ConvertValueToVisibleValue(scaledSizes[0]),
+                ConvertValueToVisibleValue(scaledSizes[1]),
+                ConvertValueToVisibleValue(scaledSizes[2]));
         }
         else
         {
