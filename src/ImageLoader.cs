@@ -82,25 +82,25 @@ public class ImageLoader : MonoBehaviour
 
             {
                 var tex = urlTexturePair.Value;
-                var i = g.AddComponent<RawImage>();
-                i.texture = tex;
+                var rawImage = g.AddComponent<RawImage>();
+                rawImage.texture = tex;
 
                 var imageWidth = tex.width;
-                var imageheight = tex.height;
+                var imageHeight = tex.height;
                 // Scaling by 1/max keeps the aspect ratio with the longer side at 1. For example,
                 // 400x200 gives a scale of 1 by 0.5.
-                var maxValue = Math.Max(imageheight, imageWidth);
-                var i2 = 1f / maxValue;
+                var maxValue = Math.Max(imageHeight, imageWidth);
+                var scaleFactor = 1f / maxValue;
 
                 var rect = g.GetComponent<RectTransform>();
-                var vector = rect.localScale;
-                vector.Set(i2 * imageWidth, i2 * imageheight, 1f);
-                var vector2 = rect.localPosition;
+                var scale = rect.localScale;
+                scale.Set(scaleFactor * imageWidth, scaleFactor * imageHeight, 1f);
+                var position = rect.localPosition;
                 // Reparenting can leave a z offset, so it is cleared to keep images flat in the
                 // panel.
-                vector2.z = 0;
-                rect.localPosition = vector2;
-                rect.localScale = vector;
+                position.z = 0;
+                rect.localPosition = position;
+                rect.localScale = scale;
             }
         }
     }
