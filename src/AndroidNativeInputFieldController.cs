@@ -29,7 +29,7 @@ public class AndroidNativeInputFieldController : IInputController
     }
 
     private NativeEditBox nativeEditBoxHeight;
-    private NativeEditBox nativeEditBoxWidht;
+    private NativeEditBox nativeEditBoxWidth;
     private NativeEditBox nativeEditBoxDepth;
 
     /// <summary>
@@ -39,19 +39,19 @@ public class AndroidNativeInputFieldController : IInputController
     public void InitializeNativeEditBoxFields()
     {
         nativeEditBoxHeight = height.GetComponent<NativeEditBox>();
-        nativeEditBoxWidht = width.GetComponent<NativeEditBox>();
+        nativeEditBoxWidth = width.GetComponent<NativeEditBox>();
         nativeEditBoxDepth = depth.GetComponent<NativeEditBox>();
 
         // Return moves focus from depth to width to height, and on height it closes the keyboard.
         nativeEditBoxDepth.OnReturnPressed.AddListener(GoToWidth);
-        nativeEditBoxWidht.OnReturnPressed.AddListener(GoToHeight);
+        nativeEditBoxWidth.OnReturnPressed.AddListener(GoToHeight);
         nativeEditBoxHeight.OnReturnPressed.AddListener(LostHeightFocus);
     }
 
     public void ClickOutsideNativeFields()
     {
         nativeEditBoxDepth.SetFocus(false);
-        nativeEditBoxWidht.SetFocus(false);
+        nativeEditBoxWidth.SetFocus(false);
         nativeEditBoxHeight.SetFocus(false);
     }
 
@@ -64,7 +64,7 @@ public class AndroidNativeInputFieldController : IInputController
 
         // Depth is written first, then width, then height, all in the current visible unit.
         setDepthInMeterToModel.Invoke(nativeEditBoxDepth.text, simpleBox);
-        setWidthInMeterToModel.Invoke(nativeEditBoxWidht.text, simpleBox);
+        setWidthInMeterToModel.Invoke(nativeEditBoxWidth.text, simpleBox);
         setHeightInMeterToModel.Invoke(nativeEditBoxHeight.text, simpleBox);
     }
 
@@ -72,7 +72,7 @@ public class AndroidNativeInputFieldController : IInputController
     {
         var visibleUnit = simpleBox.GetVisibleUnit();
         nativeEditBoxHeight.text = lengthConverter.GetLength(simpleBox.height, visibleUnit);
-        nativeEditBoxWidht.text = lengthConverter.GetLength(simpleBox.width, visibleUnit);
+        nativeEditBoxWidth.text = lengthConverter.GetLength(simpleBox.width, visibleUnit);
         nativeEditBoxDepth.text = lengthConverter.GetLength(simpleBox.depth, visibleUnit);
     }
 
@@ -83,7 +83,7 @@ public class AndroidNativeInputFieldController : IInputController
     public void OnDestroy()
     {
         nativeEditBoxDepth.OnReturnPressed.RemoveListener(GoToWidth);
-        nativeEditBoxWidht.OnReturnPressed.RemoveListener(GoToHeight);
+        nativeEditBoxWidth.OnReturnPressed.RemoveListener(GoToHeight);
         nativeEditBoxHeight.OnReturnPressed.RemoveListener(LostHeightFocus);
     }
 
@@ -99,13 +99,13 @@ public class AndroidNativeInputFieldController : IInputController
 
     private void GoToWidth()
     {
-        nativeEditBoxWidht.SetFocus(true);
+        nativeEditBoxWidth.SetFocus(true);
     }
 
     public void SetNativeEditBoxVisible(bool visible)
     {
         nativeEditBoxHeight.SetVisible(visible);
-        nativeEditBoxWidht.SetVisible(visible);
+        nativeEditBoxWidth.SetVisible(visible);
         nativeEditBoxDepth.SetVisible(visible);
     }
 }
